@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace PDFStudyTool
+{
+    public partial class App : Application { }
+}

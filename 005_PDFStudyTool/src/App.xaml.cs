@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace PDFStudyTool;
+
+public partial class App : Application
+{
+}

@@ -1,0 +1,43 @@
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media.Animation;
+
+namespace PDFStudyTool
+{
+    // Tab strip that keeps ReservedRight pixels free on its right edge, so
+    // the tabs are measured and arranged within the remaining width only.
+    internal partial class ReservedTabPanel : TabPanel
+    {
+        public double ReservedRight { get; set; }
+
+        protected override Size MeasureOverride(Size availableSize)
+        {
+            // Uses the width already laid out when there is one, otherwise the offered width, then
+            // frees ReservedRight; clamped so a large reserve never gives a negative width.
+            double ownWidth = Math.Max(0, (ActualWidth > 0 ? ActualWidth : availableSize.Width) - ReservedRight);
+            // Also takes off the parent's padding, e.g. 400 wide, 120 reserved and 10 padding
+            // leaves 270.
+            ownWidth = Math.Max(0, ownWidth - ComputeParentPadding().Width);
+            Size desired = base.MeasureOverride(new Size(ownWidth, availableSize.Height));
+            // Max(1, ...) avoids dividing by zero when no child is visible; with 3 visible tabs
+            // and 270 wide each slot is 90.
+            double visibleSlotWidth = ownWidth / Math.Max(1, VisibleChildren().Count);
+            // Reports at most one slot's width, so the panel never asks for more than it holds.
+            return new Size(Math.Min(ownWidth, visibleSlotWidth), desired.Height);
+        }
+
+        protected override Size ArrangeOverride(Size finalSize)
+        {
+            // Arrange uses the final width rather than ActualWidth, so the reserve is taken from
+            // the width actually given.
+            double ownWidth = Math.Max(0, finalSize.Width - ReservedRight);
+            ownWidth = Math.Max(0, ownWidth - ComputeParentPadding().Width);
+            Size result = base.ArrangeOverride(new Size(ownWidth, finalSize.Height));
+            // Clips are cleared only on visible children; collapsed ones keep theirs.
+            foreach (UIElement child in InternalChildren)
+                if (child.Visibility == Visibility.Visible)
+                    child.Clip = null;
+            return result;
+        }
+    }
+}
