@@ -14,16 +14,4 @@ public partial class AddToLibraryWindow : Window
     /// copy kept when the window closed.
     /// </summary>
     public string SelectedFilePath => SelectedFileBox.Text;
-    public Book? DownloadRequest { get; private set; }
-    public bool QuitRequested { get; private set; }
-
-    private sealed class BookItem
-    {
-        /// <summary>
-        /// Initialised to a fresh Book so Book is never null, even when an initialiser leaves it
-        /// unset.
-        /// </summary>
-        public Book Book { get; init; } = new();
-        public List<Inline> Inlines { get; init; } = [];
-    }
 }

@@ -17,6 +17,7 @@ public enum AppLanguage
     English,
     German,
     Korean,
+    French,
 }
 
 public static partial class Loc
@@ -32,6 +33,25 @@ public static partial class Loc
         // Only later calls to T see the new language; text already shown stays unchanged.
         Current = lang;
     }
+
+    /// <summary>
+    /// The current language's code, as SessionConfig.Language stores it.
+    /// </summary>
+    public static string BibleLanguageCode => CodeOf(Current);
+
+    public static string CodeOf(AppLanguage language) => language switch
+    {
+        AppLanguage.English => "en",
+        AppLanguage.German => "de",
+        AppLanguage.Korean => "ko",
+        AppLanguage.French => "fr",
+        _ => "",
+    };
+
+    /// <summary>
+    /// The program's name, the same in every language.
+    /// </summary>
+    public static string mibelioBible_NameIsParacleteUnifiedLanguageText() => typeof(Loc).Assembly.GetName().Name!;
 
     /// <summary>
     /// The dictionary that holds the translations
@@ -83,6 +103,8 @@ public static partial class Loc
         { "menu_option_save_as_txt",    new[] { string.Empty, "Save Selection as TXT File", "Auswahl als TXT-Datei speichern", "선택 항목을 TXT 파일로 저장" } },
         { "menu_option_tag",            new[] { string.Empty, "Tag ( F8)", "Tagging ( F8 )", "태그 지정 ( F8 )" } },
         { "menu_option_edit_metadata",  new[] { string.Empty, "Edit Metadata", "Metadaten bearbeiten", "메타데이터 수정" } },
+        { "menu_option_library",        new[] { string.Empty, "Library", "Bibliothek", "서재" } },
+        { "menu_option_bible_checklist", new[] { string.Empty, "Bible Checklist", "Bibel-Checkliste", "성경 체크리스트" } },
         { "menu_option_user_manual",    new[] { string.Empty, "User Manual", "Bedienungsanleitung", "사용자 설명서" } },
         { "menu_option_log",            new[] { string.Empty, "Log", "Protokoll", "기록" } },
         { "menu_option_what_is_mibelio",   new[] { string.Empty, mibelioBible_NameIsParacleteUnifiedLanguageText(), mibelioBible_NameIsParacleteUnifiedLanguageText(), mibelioBible_NameIsParacleteUnifiedLanguageText() } },
@@ -115,6 +137,7 @@ public static partial class Loc
         { "author", new[] { string.Empty, "Author:", "Autor:", "작가:" } },
         { "Save", new[] { string.Empty, "Save", "Speichern", "저장" } },
         { "description", new[] { string.Empty, "Description:", "Beschreibung:", "설명:" } },
+        { "subject", new[] { string.Empty, "Subject:", "Thema:", "주제:" } },
         { "Keywords", new[] { string.Empty, "Keywords:", "Schlüsselwörter:", "키워드:" } },
         { "OK", new[] {  string.Empty, "OK", "OK", "확인" } },
         { "Download", new[] { string.Empty, "Download", "Herunterladen", "다운로드" } },

@@ -39,5 +39,22 @@ namespace PDFStudyTool
                     child.Clip = null;
             return result;
         }
+
+        private List<UIElement> VisibleChildren() =>
+            InternalChildren.Cast<UIElement>().Where(child => child.Visibility == Visibility.Visible).ToList();
+
+        /// <summary>
+        /// The padding of the element that holds the panel: left plus right, top plus bottom.
+        /// </summary>
+        private Size ComputeParentPadding()
+        {
+            Thickness padding = System.Windows.Media.VisualTreeHelper.GetParent(this) switch
+            {
+                System.Windows.Controls.Border border => border.Padding,
+                System.Windows.Controls.Control control => control.Padding,
+                _ => new Thickness(),
+            };
+            return new Size(padding.Left + padding.Right, padding.Top + padding.Bottom);
+        }
     }
 }

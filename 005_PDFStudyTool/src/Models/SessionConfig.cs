@@ -22,7 +22,7 @@ namespace PDFStudyTool.Models
     /// The state of the application, suitable
     /// for saving and restoring across sessions.
     /// </summary>
-    public class SessionConfig
+    public partial class SessionConfig
     {
         /// <summary>
         /// Null means no document of this kind is open; each path is restored independently.

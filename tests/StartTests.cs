@@ -1,0 +1,31 @@
+using System.Collections;
+using System.Resources;
+using System.Text.RegularExpressions;
+using PDFStudyTool;
+using Xunit;
+
+namespace Tests;
+
+public class StartTests
+{
+    /// <summary>
+    /// App's StartupUri and each window's InitializeComponent load their BAML beside App.xaml
+    /// ("/PDFStudyTool;component/&lt;name&gt;.xaml"), so each must be in the resources under that name.
+    /// </summary>
+    [Fact]
+    public void Startup_uri_and_every_view_find_their_baml()
+    {
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "PDFStudyTool.slnx"))) root = Path.GetDirectoryName(root)!;
+        using var stream = typeof(Loc).Assembly.GetManifestResourceStream("PDFStudyTool.g.resources")!;
+        var names = new List<string>();
+        for (IDictionaryEnumerator e = new ResourceReader(stream).GetEnumerator(); e.MoveNext();) names.Add((string)e.Key);
+
+        string startupUri = Regex.Match(File.ReadAllText(Path.Combine(root, "008_PDFStudyTool/src/App.xaml")), "StartupUri=\"(.+?)\"").Groups[1].Value;
+        Assert.Contains(Path.ChangeExtension(startupUri, ".baml").ToLowerInvariant(), names);
+        var views = Directory.GetFiles(root, "*.xaml", SearchOption.AllDirectories)
+            .Where(f => Regex.IsMatch(f, @"/00\d_PDFStudyTool/src/") && !f.EndsWith("App.xaml")).ToList();
+        Assert.Equal(9, views.Count);
+        Assert.All(views, view => Assert.Contains(Path.GetFileNameWithoutExtension(view).ToLowerInvariant() + ".baml", names));
+    }
+}
