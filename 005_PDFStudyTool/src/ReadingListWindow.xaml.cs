@@ -221,10 +221,10 @@ namespace PDFStudyTool
             var entries = new List<CatalogEntry>();
             for (int i = 0; i < files.Count && !cancelled; i++)
             {
-                progress.Update(i + 1, files.Count, Path.GetFileName(files[i]));
-                // The subfolder the file lies in, relative to the scanned folder; null directly in it.
-                string subfolder = Path.GetRelativePath(folderPath, Path.GetDirectoryName(files[i])!);
                 string file = files[i];
+                progress.Update(i + 1, files.Count, Path.GetFileName(file));
+                // The subfolder the file lies in, relative to the scanned folder; null directly in it.
+                string subfolder = Path.GetRelativePath(folderPath, Path.GetDirectoryName(file)!);
                 try
                 {
                     entries.Add(await Task.Run(() => BookCatalog.ReadEntry(file, subfolder == "." ? null : subfolder)));
