@@ -346,15 +346,16 @@ namespace PDFStudyTool
         {
             var dialog = new InputDialog(Loc.T("name")) { Owner = this };
             if (dialog.ShowDialog() != true) return;
-            string? problem = BookCatalog.CheckName(dialog.InputText, readingLists.Select(l => l.Name).Append("None"));
+            string name = dialog.InputText.Trim();
+            string? problem = BookCatalog.CheckName(name, readingLists.Select(l => l.Name).Append("None"));
             if (problem != null)
             {
                 MessageBox.Show(this, problem);
                 return;
             }
-            readingLists.Add(new ReadingList { Name = dialog.InputText.Trim(), FilePaths = [], CreatedAt = DateTime.Now });
+            readingLists.Add(new ReadingList { Name = name, FilePaths = [], CreatedAt = DateTime.Now });
             AppData.Save("readinglists.json", readingLists);
-            CurrentState.SelectedReadingListName = dialog.InputText.Trim();
+            CurrentState.SelectedReadingListName = name;
             ShowReadingLists();
         }
 

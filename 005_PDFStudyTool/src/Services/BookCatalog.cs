@@ -15,7 +15,7 @@ namespace PDFStudyTool.Services;
 /// </summary>
 internal static class BookCatalog
 {
-    public static readonly string[] BookExtensions = [".pdf", ".epub", ".docx"];
+    private static readonly string[] BookExtensions = [".pdf", ".epub", ".docx"];
 
     public static bool IsBook(string path) => BookExtensions.Contains(Path.GetExtension(path).ToLowerInvariant());
 
