@@ -2,6 +2,8 @@ using System.Collections;
 using System.Resources;
 using System.Text.RegularExpressions;
 using PDFStudyTool;
+using PDFStudyTool.Models;
+using PDFStudyTool.Services;
 using Xunit;
 
 namespace Tests;
@@ -27,5 +29,22 @@ public class StartTests
             .Where(f => Regex.IsMatch(f, @"/00\d_PDFStudyTool/src/") && !f.EndsWith("App.xaml")).ToList();
         Assert.Equal(9, views.Count);
         Assert.All(views, view => Assert.Contains(Path.GetFileNameWithoutExtension(view).ToLowerInvariant() + ".baml", names));
+    }
+
+    [Fact]
+    public void Session_saved_on_close_keeps_no_cloud_password()
+    {
+        string name = $"session-{Guid.NewGuid():N}.json";
+        AppData.Save(name, new SessionConfig { CloudEmail = "reader@example.org", CloudPass = "secret-pass" });
+        try
+        {
+            var loaded = AppData.Load<SessionConfig>(name);
+            Assert.Equal("reader@example.org", loaded.CloudEmail);
+            Assert.Null(loaded.CloudPass);
+        }
+        finally
+        {
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PDFStudyTool", name));
+        }
     }
 }

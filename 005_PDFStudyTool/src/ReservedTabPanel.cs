@@ -12,9 +12,9 @@ namespace PDFStudyTool
 
         protected override Size MeasureOverride(Size availableSize)
         {
-            // Uses the width already laid out when there is one, otherwise the offered width, then
-            // frees ReservedRight; clamped so a large reserve never gives a negative width.
-            double ownWidth = Math.Max(0, (ActualWidth > 0 ? ActualWidth : availableSize.Width) - ReservedRight);
+            // Uses the offered width, then frees ReservedRight; clamped so a large reserve never
+            // gives a negative width.
+            double ownWidth = Math.Max(0, availableSize.Width - ReservedRight);
             // Also takes off the parent's padding, e.g. 400 wide, 120 reserved and 10 padding
             // leaves 270.
             ownWidth = Math.Max(0, ownWidth - ComputeParentPadding().Width);
@@ -22,8 +22,8 @@ namespace PDFStudyTool
             // Max(1, ...) avoids dividing by zero when no child is visible; with 3 visible tabs
             // and 270 wide each slot is 90.
             double visibleSlotWidth = ownWidth / Math.Max(1, VisibleChildren().Count);
-            // Reports at most one slot's width, so the panel never asks for more than it holds.
-            return new Size(Math.Min(ownWidth, visibleSlotWidth), desired.Height);
+            // Reports the tabs' own width, at most what the panel holds.
+            return new Size(Math.Min(ownWidth, desired.Width), desired.Height);
         }
 
         protected override Size ArrangeOverride(Size finalSize)

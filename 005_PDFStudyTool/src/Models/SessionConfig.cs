@@ -98,8 +98,9 @@ namespace PDFStudyTool.Models
         public bool SyncAutomatically { get; set; } = false;
         public string CloudEmail { get; set; } = null;
         /// <summary>
-        /// Stored as plain text alongside the rest of the session state.
+        /// Held in memory only; never written with the rest of the session state.
         /// </summary>
+        [System.Text.Json.Serialization.JsonIgnore]
         public string CloudPass { get; set; } = null;
     }
 }
