@@ -19,9 +19,6 @@ namespace PDFStudyTool
             // leaves 270.
             ownWidth = Math.Max(0, ownWidth - ComputeParentPadding().Width);
             Size desired = base.MeasureOverride(new Size(ownWidth, availableSize.Height));
-            // Max(1, ...) avoids dividing by zero when no child is visible; with 3 visible tabs
-            // and 270 wide each slot is 90.
-            double visibleSlotWidth = ownWidth / Math.Max(1, VisibleChildren().Count);
             // Reports the tabs' own width, at most what the panel holds.
             return new Size(Math.Min(ownWidth, desired.Width), desired.Height);
         }
@@ -39,9 +36,6 @@ namespace PDFStudyTool
                     child.Clip = null;
             return result;
         }
-
-        private List<UIElement> VisibleChildren() =>
-            InternalChildren.Cast<UIElement>().Where(child => child.Visibility == Visibility.Visible).ToList();
 
         /// <summary>
         /// The padding of the element that holds the panel: left plus right, top plus bottom.
