@@ -23,10 +23,10 @@ public class StartTests
         var names = new List<string>();
         for (IDictionaryEnumerator e = new ResourceReader(stream).GetEnumerator(); e.MoveNext();) names.Add((string)e.Key);
 
-        string startupUri = Regex.Match(File.ReadAllText(Path.Combine(root, "008_PDFStudyTool/src/App.xaml")), "StartupUri=\"(.+?)\"").Groups[1].Value;
+        string startupUri = Regex.Match(File.ReadAllText(Path.Combine(root, "PDFStudyTool/App.xaml")), "StartupUri=\"(.+?)\"").Groups[1].Value;
         Assert.Contains(Path.ChangeExtension(startupUri, ".baml").ToLowerInvariant(), names);
-        var views = Directory.GetFiles(root, "*.xaml", SearchOption.AllDirectories)
-            .Where(f => Regex.IsMatch(f, @"/00\d_PDFStudyTool/src/") && !f.EndsWith("App.xaml")).ToList();
+        var views = Directory.GetFiles(Path.Combine(root, "PDFStudyTool"), "*.xaml")
+            .Where(f => !f.EndsWith("App.xaml")).ToList();
         Assert.Equal(9, views.Count);
         Assert.All(views, view => Assert.Contains(Path.GetFileNameWithoutExtension(view).ToLowerInvariant() + ".baml", names));
     }

@@ -4,6 +4,9 @@ using System.Runtime.InteropServices;
 
 namespace PDFStudyTool
 {
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
     public partial class App : System.Windows.Application
     {
         public App()

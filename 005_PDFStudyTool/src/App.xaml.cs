@@ -1,7 +1,0 @@
-using System.Windows;
-
-namespace PDFStudyTool;
-
-public partial class App : Application
-{
-}
