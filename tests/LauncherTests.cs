@@ -40,9 +40,9 @@ public class LauncherTests
         string dir = LayOut(name, withApp: true);
         Assert.Equal(0, Run(dir, name));
 
-        // The app is started and the launcher returns at once, so wait for its record.
+        // The app is started and the launcher returns at once, so wait for its record to be written.
         string log = Path.Combine(dir, "Apps", name, "started.log");
-        for (int i = 0; i < 100 && !File.Exists(log); i++) Thread.Sleep(100);
+        for (int i = 0; i < 100 && !(File.Exists(log) && new FileInfo(log).Length > 0); i++) Thread.Sleep(100);
         Assert.StartsWith($"{name} started ", File.ReadAllText(log));
     }
 
